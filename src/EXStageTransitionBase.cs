@@ -29,7 +29,10 @@ public abstract class EXStageTransitionBase : MonoBehaviour {
         init();
         updateCamera();
         updateGUIStageBtn();
+        SXEventManager.SP.AddEvent(EXEvent.ChangeStage, (tag, args) => Transform(args.Length > 1 ? (int)args[1] : m_CurStage + (int)args[0]), this);
     }
+
+    void OnDestroy() { SXEventManager.SP.RemoveAllEvent(this); }
 
     public int Transform(int stage)
     {

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IAnalysisAdapter
+{
+    void CustomEvent(string eventID, Dictionary<string, object> parameters);
+}
