@@ -19,10 +19,12 @@ public static class World
         }
     }
 
-    /// <summary>Runs the first scene as the player does: its start object boots the game.</summary>
+    /// <summary>Runs the first scene as the player does: its start object boots the game; Welcome gets its content.</summary>
     public static void Boot()
     {
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (s, m) => { if (s.name == "Welcome") UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scene/Welcome")); };
         new GameObject("Start").AddComponent<WordGameStart>();
+        Engine.Step();
         Engine.Step();
     }
 

@@ -1,10 +1,11 @@
 // Stand-in for the Unity player: runs the game's scenes in the engine stand-in, steps its frames and
-// takes typed lines: "tap NAME", "wait SECONDS", "quit". After each line it prints the screen.
+// takes typed lines: "tap NAME [N]", "wait SECONDS", "quit". After each line it prints the screen.
 using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -20,6 +21,7 @@ static class Program
         SceneManager.LoadScene("Start");
         new GameObject("WordGameStart").AddComponent<WordGameStart>();
         Engine.Step();
+        Engine.Step();
         print();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -31,7 +33,7 @@ static class Program
             {
                 if (words[0] == "tap") tap(arg);
                 else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) Engine.Run(s);
-                else if (words[0] != "") Console.WriteLine("commands: tap NAME | wait SECONDS | quit");
+                else if (words[0] != "") Console.WriteLine("commands: tap NAME [N] | wait SECONDS | quit");
             }
             catch (Exception e)
             {
@@ -42,10 +44,13 @@ static class Program
         Application.Quit();
     }
 
-    static void tap(string name)
+    static void tap(string arg)
     {
+        string[] words = arg.Split(' ');
+        string name = words[0];
+        int nth = words.Length > 1 && int.TryParse(words[1], out int n) ? n : 1;
         GameObject go = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject)
-            .LastOrDefault(g => name != "" && (g.name == name || path(g).EndsWith("/" + name)));
+            .Where(g => name != "" && (g.name == name || path(g).EndsWith("/" + name))).Skip(nth - 1).FirstOrDefault();
         if (go == null) Console.WriteLine(name == "" ? "tap what? give an object's name" : "no active object named " + name);
         else if (!Engine.Tap(go)) Console.WriteLine(name + " takes no tap now");
         Engine.Step();
@@ -70,6 +75,7 @@ static class Program
         if (image && image.sprite) line.Append(" <" + image.sprite.name + ">");
         Button button = go.GetComponent<Button>();
         if (button && button.enabled) line.Append(button.interactable ? " [button]" : " [button, off]");
+        else if (!button && go.GetComponents<IPointerClickHandler>().Any(h => !(h is Behaviour b) || b.enabled)) line.Append(" [tap]");
         Console.WriteLine(line);
         foreach (Transform child in go.transform) print(child.gameObject, depth + 1);
     }

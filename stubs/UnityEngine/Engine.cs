@@ -109,20 +109,30 @@ namespace UnityEngine
 
         internal static IEnumerable<MonoBehaviour> AllBehaviours() => behaviours();
 
-        internal static void Send(MonoBehaviour mb, string message)
+        internal static void Send(MonoBehaviour mb, string message, params object[] args)
         {
             Type type = mb.GetType();
+            Type[] types = args.Select(a => a.GetType()).ToArray();
             if (!s_Methods.TryGetValue((type, message), out MethodInfo m))
             {
                 for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
                 }
                 s_Methods[(type, message)] = m;
             }
             if (m == null) return;
-            try { m.Invoke(mb, null); }
+            try { m.Invoke(mb, args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
+
+        /// <summary>Physics' part: another collider enters or leaves this object's trigger.</summary>
+        public static void Trigger(GameObject go, Collider2D other, bool enter)
+        {
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>().Where(m => m.isActiveAndEnabled).ToList())
+            {
+                Send(mb, enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", other);
+            }
         }
 
         internal static void Wake(MonoBehaviour mb)
