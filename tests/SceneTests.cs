@@ -250,6 +250,28 @@ public class SceneTests
     }
 
     [Fact]
+    public void DragTrigger_EnterOnFirstMatchExitOnLast()
+    {
+        World.Fresh();
+        BagItemVoCfgMgr.SP.Init(Resources.Load<TextAsset>("Config/BagItemVo"));
+        GameObject item = new GameObject("Item");
+        Animator anim = item.AddComponent<Animator>();
+        EXItemDragTriggerAnimate trigger = item.AddComponent<EXItemDragTriggerAnimate>();
+        foreach (string f in new[] { "EnterAnimateName", "ExitAnimateName" })
+            typeof(EXItemDragTriggerAnimate).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(trigger, f);
+        trigger.SetBagItemVo(BagItemVoCfgMgr.SP.GetConfig(2));
+        Collider2D boat = new GameObject("Boat").AddComponent<Collider2D>(), boat2 = new GameObject("Boat").AddComponent<Collider2D>();
+        Engine.Trigger(item, new GameObject("Tree").AddComponent<Collider2D>(), true);
+        Assert.Null(anim.State);
+        Engine.Trigger(item, boat, true);
+        Engine.Trigger(item, boat2, true);
+        Engine.Trigger(item, boat, false);
+        Assert.Equal("EnterAnimateName", anim.State);
+        Engine.Trigger(item, boat2, false);
+        Assert.Equal("ExitAnimateName", anim.State);
+    }
+
+    [Fact]
     public void Job21_SmallComponents()
     {
         World.Fresh();
