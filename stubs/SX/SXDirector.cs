@@ -53,6 +53,8 @@ public class SXDirector : SXSingleton<SXDirector>
     {
         SXUIManager.SP.HideAll();
         SceneManager.LoadScene(name);
+        // every scene has its main camera, which takes taps on scene objects
+        MainCamera.enabled = true;
     }
 }
 
