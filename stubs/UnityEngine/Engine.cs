@@ -31,11 +31,11 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = seconds;
             Time.time += seconds;
-            foreach (MonoBehaviour mb in behaviours().ToList())
+            foreach (MonoBehaviour mb in Behaviours().ToList())
             {
                 if (!mb.m_Started && mb.isActiveAndEnabled) { mb.m_Started = true; Send(mb, "Start"); }
             }
-            foreach (MonoBehaviour mb in behaviours().ToList())
+            foreach (MonoBehaviour mb in Behaviours().ToList())
             {
                 if (mb.isActiveAndEnabled) Send(mb, "Update");
             }
@@ -99,15 +99,13 @@ namespace UnityEngine
             return false;
         }
 
-        static IEnumerable<MonoBehaviour> behaviours()
+        internal static IEnumerable<MonoBehaviour> Behaviours()
         {
             foreach (GameObject root in s_Roots.ToList())
             {
                 foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>()) yield return mb;
             }
         }
-
-        internal static IEnumerable<MonoBehaviour> AllBehaviours() => behaviours();
 
         internal static void Send(MonoBehaviour mb, string message, params object[] args)
         {
@@ -318,7 +316,7 @@ namespace UnityEngine
         {
             if (isQuitting) return;
             isQuitting = true;
-            foreach (MonoBehaviour mb in Engine.AllBehaviours().ToList()) Engine.Send(mb, "OnApplicationQuit");
+            foreach (MonoBehaviour mb in Engine.Behaviours().ToList()) Engine.Send(mb, "OnApplicationQuit");
             quitting?.Invoke();
         }
 
