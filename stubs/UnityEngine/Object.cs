@@ -51,7 +51,6 @@ namespace UnityEngine
             GameObject copy;
             try { copy = Engine.Clone(src, map); Engine.CopyFields(map); } finally { Engine.s_Building--; }
             foreach (Object o in map.Values) if (o is GameObject g) g.m_IsAsset = false;
-            copy.transform.m_Parent = null;
             Engine.s_Roots.Add(copy);
             if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
             Engine.Activate(copy);
