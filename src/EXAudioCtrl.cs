@@ -72,14 +72,8 @@ public class EXAudioCtrl : MonoBehaviour {
 
     public void StopLoopSFX(string audioID)
     {
-        AudioClip audioClip;
-        // The lookup key is the clip's asset name, so this finds the loop only when audioID equals
-        // that name.
-        if (m_sounds.TryGetValue(audioID, out audioClip))
-        {
-            SXAudioManager.SP.StopSound(audioClip);
-            m_sounds.Remove(audioID);
-        }
+        AudioClip audioClip = Resources.Load<AudioClip>(EXConfig.AudioRootPath + audioID);
+        StopLoopSound(audioClip);
     }
 
     public void PlaySoundFSMAction(AudioClip audioClip,float delayTime, bool loop)

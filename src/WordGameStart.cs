@@ -23,6 +23,7 @@ public class WordGameStart : MonoBehaviour
         SXSingleton<SignVoCfgMgr>.SP.Init(Resources.Load<TextAsset>("Config/SignVoCfg"));
         SXSingleton<BagItemVoCfgMgr>.SP.Init(Resources.Load<TextAsset>("Config/BagItemVo"));
         SXSingleton<BagItemCombineVoCfgMgr>.SP.Init(Resources.Load<TextAsset>("Config/BagItemCombineVo"));
+        SXSingleton<EXAtlasManager>.SP.LoadAtlas("Art/Item");
         SXUIManager.SP.Init(Resources.Load<TextAsset>("Config/UI"));
 
         LevelManager.SP.Init(new LevelTransitionSceneCommand("StageScene"));

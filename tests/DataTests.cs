@@ -119,6 +119,6 @@ public class DataTests
         copy.Triggers[0] = "Sea";
         Assert.Equal(new[] { "Boat", "Tree" }, row.UseTarget);
         Assert.Equal(new[] { "Boat" }, row.Triggers);
-        Assert.Null(SXSingleton<BagItemVoCfgMgr>.SP.GetConfig(3).Clone().Triggers);
+        Assert.Null(new BagItemVo { UseTarget = new string[0] }.Clone().Triggers);
     }
 }

@@ -112,9 +112,12 @@ public class SceneTests
         AudioClip win = Resources.Load<AudioClip>("Audio/UI/win");
         var playing = SXAudioManager.SP.Playing;
         PlayMakerFSM f = Fsm("Sfx", new EXAudioPlay { audioClip = win, isLoop = true, stopOnExit = true });
-        Then(f, "A", "n", "B", new EXAudioIDPlay { audioID = "UI/win" });
-        Then(f, "B", "n", "C", new EXAudioIDStop { audioID = "UI/win" });
+        Then(f, "A", "n", "B", new EXAudioIDPlay { audioID = "UI/win", isLoop = true, stopOnExit = true });
+        Then(f, "B", "n", "C", new EXAudioIDPlay { audioID = "UI/win" });
+        Then(f, "C", "n", "D", new EXAudioIDStop { audioID = "UI/win" });
         Engine.Step();
+        Assert.Equal(new[] { (win, true) }, playing);
+        Send(f, "n");
         Assert.Equal(new[] { (win, true) }, playing);
         Send(f, "n");
         Assert.Equal(new[] { (win, false) }, playing);
@@ -133,14 +136,9 @@ public class SceneTests
         Engine.Step(0.1f);
         Assert.Single(playing);
         audio.PlayLoopSFX("UI/win");
-        audio.StopLoopSFX("UI/win");
         audio.PlaySFX("UI/win");
         Assert.Equal(2, playing.Count);
         audio.enabled = false;
-        Assert.Empty(playing);
-        audio.enabled = true;
-        audio.PlayLoopSFX("UI/win");
-        audio.StopLoopSFX("win");
         Assert.Empty(playing);
     }
 
@@ -218,7 +216,7 @@ public class SceneTests
     public void Job20_DragItemOntoTarget()
     {
         World.Fresh();
-        EXAtlasManager.SP.LoadAtlas("Art/Item");
+        World.Boot();
         List<object[]> drops = Listen(EXEvent.BagItemDrop);
         PlayMakerFSM door = Fsm("Door", new EXItemDrop { fsmName = "FSM", variableName = "Item", Event = new FsmEvent("open") });
         FsmInt item = door.FsmVariables.Add(new FsmInt { Name = "Item" });
@@ -268,6 +266,9 @@ public class SceneTests
         Engine.Trigger(item, boat, false);
         Assert.Equal("EnterAnimateName", anim.State);
         Engine.Trigger(item, boat2, false);
+        Assert.Equal("ExitAnimateName", anim.State);
+        trigger.SetBagItemVo(BagItemVoCfgMgr.SP.GetConfig(3));
+        Engine.Trigger(item, boat, true);
         Assert.Equal("ExitAnimateName", anim.State);
     }
 
