@@ -11,11 +11,7 @@ public interface IADSAdapter
 {
     bool AdsIsPermission(string adsID);
     bool AdsIsReady(string adsID);
-    void ForceUpdatePosition(string adsID, int x, int y);
     void HideBanner(string adsID);
-    void PreLoadInterstitial();
-    void PreLoadRewardedVideo();
-    void ShowBanner(string adsID);
     void ShowBanner(string adsID, Vector2 pos, Camera camera);
     int ShowInterstitial();
     int ShowRewardedVideo();

@@ -43,32 +43,9 @@ public class SXAdsToEXAdsAdpater : IADSAdapter
         return SXAdsManager.SP.AdsIsReady(m_IDs[adsID]);
     }
 
-    public void ForceUpdatePosition(string adsID, int x, int y)
-    {
-        if (SXAdsManager.SP.Banners.ContainsKey(m_IDs[adsID]))
-        {
-            SXAdsManager.SP.ShowBanner(m_IDs[adsID], new Vector2(x, y) * m_Scale);
-        }
-    }
-
     public void HideBanner(string adsID)
     {
         SXAdsManager.SP.HideBanner(m_IDs[adsID]);
-    }
-
-    public void PreLoadInterstitial()
-    {
-        m_Interstitial.Load();
-    }
-
-    public void PreLoadRewardedVideo()
-    {
-        m_Rewardedvideo.Load();
-    }
-
-    public void ShowBanner(string adsID)
-    {
-        SXAdsManager.SP.ShowBanner(m_IDs[adsID], Vector2.zero);
     }
 
     public void ShowBanner(string adsID, Vector2 pos, Camera camera)

@@ -267,7 +267,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Japanese, Korean }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer, WindowsPlayer, OSXPlayer }
+    public enum RuntimePlatform { Android, LinuxPlayer }
 
     public static class Application
     {
@@ -336,7 +336,7 @@ namespace UnityEngine.SceneManagement
         public string name;
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {

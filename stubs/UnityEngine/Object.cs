@@ -25,7 +25,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object x ? this == x : o == null && !this;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static void Destroy(Object obj, float t = 0f)
         {
@@ -70,8 +69,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_ActiveSelf = true, m_IsAsset, m_DontDestroy;
         [NonSerialized] Transform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -84,7 +81,6 @@ namespace UnityEngine
         }
 
         public Transform transform => m_Transform;
-        public GameObject gameObject => this;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => m_ActiveSelf && !m_Destroyed && !m_IsAsset && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy);
 
@@ -200,7 +196,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Awoken, m_Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.s_Routines.RemoveAll(r => r.m_Owner == this);
     }
 
     public class Transform : Component, IEnumerable
@@ -212,7 +207,6 @@ namespace UnityEngine
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
         public Transform root => m_Parent == null ? this : m_Parent.root;
-        public int childCount => m_Children.Count;
         public Transform GetChild(int i) => m_Children[i];
         public IEnumerator GetEnumerator() => m_Children.ToList().GetEnumerator();
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
@@ -265,7 +259,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
