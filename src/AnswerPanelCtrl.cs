@@ -60,10 +60,11 @@ public class AnswerPanelCtrl : SXUICtrlTemplate<AnswerPanel>
     private void updatePageBtn()
     {
         int total = m_Lists.Count;
-        // With zero or one tip both buttons hide; an empty list still reaches m_Lists[0] in
-        // updateTip.
+        // With zero or one tip both buttons hide and the first page shows; an empty list still
+        // reaches m_Lists[0] in updateTip.
         if (total <= 1)
         {
+            m_page = 0;
             m_view.NextBtn.gameObject.SetActive(false);
             m_view.PreBtn.gameObject.SetActive(false);
             return;

@@ -37,8 +37,8 @@ public class EnergyPanelCtrl : SXUICtrlTemplate<EnergyPanel>
         if (resTime + SXSingleton<EXUserDataManager>.SP.GetEnergy >= 20)
         {
             // Caps the refill so energy reaches at most 20; at energy 18 with 5 hours gone, only 2
-            // are added.
-            resTime = 20 - SXSingleton<EXUserDataManager>.SP.GetEnergy;
+            // are added, and energy already above 20 is kept.
+            resTime = Math.Max(20 - SXSingleton<EXUserDataManager>.SP.GetEnergy, 0);
         }
         SXSingleton<EXUserDataManager>.SP.ChangeEnergy(resTime);
         // Saves the time on returning to the foreground as well as on quit, so refill is counted

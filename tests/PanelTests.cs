@@ -99,6 +99,13 @@ public class PanelTests
         Assert.Equal("a3_3 Raise the sail. <", Page());
         Tap(a.PreBtn);
         Assert.Equal("a3_2 Push the boat. <>", Page());
+        Tap(a.NextBtn); // the last page, then a level with one answer
+        LevelManager.SP.CreateLevel("L2");
+        SXSingleton<WordTGameCtrl>.SP.InitStory(201);
+        Engine.Step();
+        World.Tap("TipBtn");
+        Tap(View<TipPanel>().getAnswerBtn);
+        Assert.Equal("a2_1 Tap the cloud. ", Page());
     }
 
     [Fact]
@@ -227,6 +234,8 @@ public class PanelTests
         Assert.Equal(("20", false), (View<EnergyPanel>().energyNum.text, View<EnergyPanel>().LastTime.gameObject.activeSelf));
         Boot("{\"Energy\":10}");
         Assert.Equal("10", View<EnergyPanel>().energyNum.text);
+        Boot("{\"Energy\":23,\"LastTime\":" + (Now - 3600) + "}");
+        Assert.Equal("23", View<EnergyPanel>().energyNum.text);
     }
 
     [Fact]

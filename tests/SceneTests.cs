@@ -115,6 +115,8 @@ public class SceneTests
         Then(f, "A", "n", "B", new EXAudioIDPlay { audioID = "UI/win", isLoop = true, stopOnExit = true });
         Then(f, "B", "n", "C", new EXAudioIDPlay { audioID = "UI/win" });
         Then(f, "C", "n", "D", new EXAudioIDStop { audioID = "UI/win" });
+        Then(f, "D", "n", "E", new EXAudioIDStop { audioID = "UI/none" });
+        Then(f, "E", "FINISHED", "F");
         Engine.Step();
         Assert.Equal(new[] { (win, true) }, playing);
         Send(f, "n");
@@ -123,6 +125,8 @@ public class SceneTests
         Assert.Equal(new[] { (win, false) }, playing);
         Send(f, "n");
         Assert.Empty(playing);
+        Send(f, "n"); // no such clip: still finishes
+        Assert.Equal("F", State(f));
     }
 
     [Fact]

@@ -14,6 +14,7 @@ namespace HutongGames.PlayMaker.Actions
             AudioClip clip = Resources.Load<AudioClip>(EXConfig.AudioRootPath + audioID.Value);
             if (clip == null)
             {
+                Finish();
                 return;
             }
             SXAudioManager.SP.StopSound(clip);
