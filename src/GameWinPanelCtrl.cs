@@ -32,27 +32,27 @@ public class GameWinPanelCtrl : SXUICtrlTemplate<GameWinPanel>
             m_view.WinImg.sprite = init.GoImg as Sprite;
             m_view.head.sprite = init.head as Sprite;
         }
-        bool aaa=false;
+        bool isXyz=false;
         // The head sprite name must parse as an integer or int.Parse throws. For example, 104 and
         // 1002 pick xyz; 904 and 1003 fall back to xygodd.
         if (int.Parse(m_view.head.sprite.name) % 10 == 4 && int.Parse(m_view.head.sprite.name)/100!=9 )
         {
             m_view.xyg.sprite = m_view.xyz;
-            aaa = true;
+            isXyz = true;
         }
        
         if (int.Parse(m_view.head.sprite.name) % 10 == 5)
         {
             m_view.xyg.sprite = m_view.xyz;
-            aaa = true;
+            isXyz = true;
         }
 
         if (int.Parse(m_view.head.sprite.name) % 10 == 2 && int.Parse(m_view.head.sprite.name) / 100 == 10)
         {
             m_view.xyg.sprite = m_view.xyz;
-            aaa = true;
+            isXyz = true;
         }
-        if (!aaa)
+        if (!isXyz)
         {
             m_view.xyg.sprite = m_view.xygodd;
         }
