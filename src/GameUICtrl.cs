@@ -41,7 +41,7 @@ public class GameUICtrl : SXUICtrlTemplate<GameUI>
     void onClickHome()
     {
         EXADSManager.HideBanner(EXADSManager.BannerAdsID);
-        SXEventManager.SP.ExecuteEvent(SXUIEvent.UIHide, 10);
+        SXEventManager.SP.ExecuteEvent(SXUIEvent.UIHide, WordGameUIConfig.StagePanel);
         SXDirector.SP.LoadScene("Welcome");
     }
     void onClickReplay()

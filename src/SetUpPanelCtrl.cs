@@ -60,8 +60,7 @@ public class SetUpPanelCtrl : SXUICtrlTemplate<SetUpPanel>
 
     void onClickHome()
     {
-        // Sends UIHide with 10 before loading the Welcome scene.
-        SXEventManager.SP.ExecuteEvent(SXUIEvent.UIHide, 10);
+        SXEventManager.SP.ExecuteEvent(SXUIEvent.UIHide, WordGameUIConfig.StagePanel);
         SXDirector.SP.LoadScene("Welcome");
     }
 
