@@ -21,9 +21,9 @@ public class SignPanelCtrl : SXUICtrlTemplate<SignPanel>
 
         // Local date today as yyyy/MM/dd; LastSign is compared to this string, so the format must
         // stay the same.
-        TimeSpan tiemr = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
+        TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
         DateTime date = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        DateTime dt = date.Add(tiemr);
+        DateTime dt = date.Add(sinceEpoch);
         timeStr = dt.ToString("yyyy/MM/dd");
 
         // Buttons get listeners only when not signed today; otherwise they stay grey and inert.
@@ -45,7 +45,7 @@ public class SignPanelCtrl : SXUICtrlTemplate<SignPanel>
         {
             // Days with an ID below SignNumber show as claimed; the ID equal to SignNumber is
             // today's item.
-            m_view.item[i].Init(lis[i].ID < SXSingleton<EXUserDataManager>.SP.SignNumber ? true : false, lis[i].tlNum, lis[i].ID + "");
+            m_view.item[i].Init(lis[i].ID < SXSingleton<EXUserDataManager>.SP.SignNumber, lis[i].tlNum, lis[i].ID + "");
             if (lis[i].ID == SXSingleton<EXUserDataManager>.SP.SignNumber)
             {
                 curItem = m_view.item[i];
