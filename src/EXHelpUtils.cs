@@ -10,7 +10,7 @@ public class EXHelpUtils
     /// </summary>
     public static void ChangeFSMState(PlayMakerFSM fsmComponent,string stateName)
     {
-        if (fsmComponent.Fsm.Initialized == true)
+        if (fsmComponent.Fsm.Initialized)
         {
             fsmComponent.Fsm.SetState(stateName);
         }

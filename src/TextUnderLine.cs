@@ -32,7 +32,7 @@ public class TextUnderLine : MonoBehaviour
     {
 
         // The underline is a copy of this text object, so it gets the same font, size and color.
-        GameObject go = GameObject.Instantiate(gameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(gameObject);
 
         // The copy's script is removed at once so the copy's Start does not make another
         // underline.
