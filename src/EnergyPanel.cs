@@ -14,6 +14,6 @@ public class EnergyPanel : SXUIBaseView
     private void OnApplicationQuit()
     {
         SXSingleton<EXUserDataManager>.SP.LastTime = (System.DateTime.Now.ToUniversalTime().Ticks -
-                621355968000000000) / 10000000;
+                System.DateTime.UnixEpoch.Ticks) / System.TimeSpan.TicksPerSecond;
     }
 }

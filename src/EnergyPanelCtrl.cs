@@ -19,9 +19,8 @@ public class EnergyPanelCtrl : SXUICtrlTemplate<EnergyPanel>
         base.created();
         long lastTimeSync;
         int resTime;
-        // Seconds since the Unix epoch: 621355968000000000 ticks is 1970-01-01, and 10000000 ticks
-        // make one second.
-        lastTimeSync = (DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / 10000000;
+        // Seconds since the Unix epoch.
+        lastTimeSync = (DateTime.Now.ToUniversalTime().Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond;
         if (SXSingleton<EXUserDataManager>.SP.LastTime != 0)
         {
             lastTimeSync -= SXSingleton<EXUserDataManager>.SP.LastTime;
@@ -52,7 +51,7 @@ public class EnergyPanelCtrl : SXUICtrlTemplate<EnergyPanel>
 
     void _onGameQuit(string tag, params object[] args)
     {
-        SXSingleton<EXUserDataManager>.SP.LastTime = (DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / 10000000;
+        SXSingleton<EXUserDataManager>.SP.LastTime = (DateTime.Now.ToUniversalTime().Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond;
     }
     protected override void showed()
     {
